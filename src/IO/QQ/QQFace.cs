@@ -307,7 +307,7 @@ namespace Solnetro.IO.QQ
             string path = Path.GetDirectoryName(OrgFile);
             // The output sits next to the source, e.g. "C:\faces\smile.gif" gives
             // "C:\faces\smilefixed.bmp".
-            string new_file = string.Format(@"{0}\{1}fixed.bmp", path, filename);
+            string new_file = Path.Combine(path, filename + "fixed.bmp");
             GetFixedImage(this.OrgFile, new_file);
             return new_file;
         }

@@ -27,7 +27,7 @@ namespace Solnetro.IO.QQ
 		/// Relative to the working directory, so every temp path depends on where the process was
 		/// started; ClearTemp deletes this whole folder.
 		/// </summary>
-		private static string FILEPATH_BASE = ".\\temp\\";
+		private static string FILEPATH_BASE = Path.Combine(".", "temp") + Path.DirectorySeparatorChar;
 
         /// <summary>
         /// Strips line breaks so the non-greedy patterns below can match across what were separate
@@ -107,7 +107,7 @@ namespace Solnetro.IO.QQ
 				if (stg == null)
 					return false;
 
-				fileBasePath += stg.Name + "\\";
+				fileBasePath += stg.Name + Path.DirectorySeparatorChar;
 
 				List<QQFaceGroup> groupCollection;
 
@@ -122,7 +122,7 @@ namespace Solnetro.IO.QQ
 						if (stmConfig == null)
 							return false;
 
-						string tempConfigPath = fileBasePath + "\\" + QQFaceFile.EIP_CONFIG + "\\";
+						string tempConfigPath = fileBasePath + QQFaceFile.EIP_CONFIG + Path.DirectorySeparatorChar;
 						// Storage and group names come from the file, so every derived path is
 						// checked to stay under the temp folder before anything is written.
 						if (!IsInFolder(tempConfigPath, FILEPATH_BASE))
@@ -147,13 +147,13 @@ namespace Solnetro.IO.QQ
 					if (stgFiles == null)
 						return true;
 
-					fileBasePath += QQFaceFile.EIP_FILES + "\\";
+					fileBasePath += QQFaceFile.EIP_FILES + Path.DirectorySeparatorChar;
 
 					foreach (QQFaceGroup group in groupCollection)
 					{
 						using (Storage stgGroup = stgFiles.OpenStorage(group.Name))
 						{
-							string tempGroupPath = fileBasePath + group.Name + "\\";
+							string tempGroupPath = fileBasePath + group.Name + Path.DirectorySeparatorChar;
 							if (!IsInFolder(tempGroupPath, FILEPATH_BASE))
 								return false;
 							IOUtils.CreateFolder(tempGroupPath);
@@ -199,7 +199,7 @@ namespace Solnetro.IO.QQ
 				if (stg == null)
 					return false;
 
-				fileBasePath += stg.Name + "\\";
+				fileBasePath += stg.Name + Path.DirectorySeparatorChar;
 
 				List<StgElementInfo> subStgList = stg.GetChildElementsInfo();
 				foreach (StgElementInfo stgElementInfo in subStgList)
@@ -218,7 +218,7 @@ namespace Solnetro.IO.QQ
 						// The group name is the root storage name followed by the child name, so
 						// it is unique per package.
 						QQFaceGroup qqFaceGroup = new QQFaceGroup(stg.Name + stgElementInfo.Name);
-						string tempFolderPath = fileBasePath + stgElementInfo.Name + "\\";
+						string tempFolderPath = fileBasePath + stgElementInfo.Name + Path.DirectorySeparatorChar;
 						if (!IsInFolder(tempFolderPath, FILEPATH_BASE))
 							return false;
 						IOUtils.CreateFolder(tempFolderPath);
@@ -277,9 +277,8 @@ namespace Solnetro.IO.QQ
 			if (!IOUtils.IsValidFilePath(xmlFilePath))
 				return null;
 
-			// Gives the sibling Files folder; Replace changes every "Config" in the path,
-			// including any in a parent folder name.
-			string filesFolder = Path.GetDirectoryName(xmlFilePath).Replace(QQFaceFile.EIP_CONFIG, QQFaceFile.EIP_FILES);
+			// Gives the sibling Files folder of the Config folder.
+			string filesFolder = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(xmlFilePath)), QQFaceFile.EIP_FILES);
 
 			List<QQFaceGroup> groupCollection = new List<QQFaceGroup>();
 
@@ -313,8 +312,8 @@ namespace Solnetro.IO.QQ
 
 					// The stored file name starts with the face ID; removing it leaves the suffix,
 					// for example ID "abc" and "abc.gif" give "<group>\\3.gif" for FileIndex 3.
-					qqFace.OrgFile = string.Format("{0}\\{1}\\{2}{3}", filesFolder, qqFaceGroup.Name, qqFace.FileIndex, fileMc[0].Groups[1].Value.Replace(qqFace.ID, ""));
-					qqFace.FixFile = string.Format("{0}\\{1}\\{2}{3}", filesFolder, qqFaceGroup.Name, qqFace.FileIndex, fileMc[1].Groups[1].Value.Replace(qqFace.ID, ""));
+					qqFace.OrgFile = Path.Combine(filesFolder, qqFaceGroup.Name, qqFace.FileIndex + fileMc[0].Groups[1].Value.Replace(qqFace.ID, ""));
+					qqFace.FixFile = Path.Combine(filesFolder, qqFaceGroup.Name, qqFace.FileIndex + fileMc[1].Groups[1].Value.Replace(qqFace.ID, ""));
 					qqFaceGroup.QQFaceCollection.Add(qqFace);
 				}
 				groupCollection.Add(qqFaceGroup);
@@ -498,7 +497,7 @@ namespace Solnetro.IO.QQ
 
 			foreach (QQFaceGroup group in groups)
 			{
-				string tempFolderPath = string.Format(@"{0}\{1}\", folderPath, group.Name);
+				string tempFolderPath = Path.Combine(folderPath, group.Name) + Path.DirectorySeparatorChar;
 				// Group names that would leave the output folder are skipped, not treated as
 				// errors.
 				if (!IsInFolder(tempFolderPath, folderPath))
@@ -551,7 +550,7 @@ namespace Solnetro.IO.QQ
 				return null;
 
             QQFace qqFace = null;
-			string destFolderPath = string.Format("{0}{1}\\", FILEPATH_BASE, group.Name);
+			string destFolderPath = Path.Combine(FILEPATH_BASE, group.Name) + Path.DirectorySeparatorChar;
 			if (!IsInFolder(destFolderPath, FILEPATH_BASE))
 				return null;
 			string destFilePath = string.Format("{0}{1}", destFolderPath, Path.GetFileName(image));
@@ -578,7 +577,7 @@ namespace Solnetro.IO.QQ
 			if (images == null || group == null)
 				return;
 
-			string destFolderPath = string.Format("{0}{1}\\", FILEPATH_BASE, group.Name);
+			string destFolderPath = Path.Combine(FILEPATH_BASE, group.Name) + Path.DirectorySeparatorChar;
 			if (!IsInFolder(destFolderPath, FILEPATH_BASE))
 				return;
 			if (!Directory.Exists(destFolderPath))
@@ -754,12 +753,10 @@ namespace Solnetro.IO.QQ
             if (face.Group.Equals(group))
                 return;
 
-            // The face is removed from its old group even when the target group is not in the
-            // collection, leaving it in no list.
-            face.Group.QQFaceCollection.Remove(face);
             int groupIndex = GroupCollection.IndexOf(group);
             if (groupIndex > -1)
             {
+                face.Group.QQFaceCollection.Remove(face);
                 face.Group = group;
                 GroupCollection[groupIndex].QQFaceCollection.Add(face);
             }

@@ -28,9 +28,8 @@ namespace Solnetro.IO.QQ
 			int index = IndexOf(item);
 			if (index > -1)
 			{
-				// Appends the existing group's faces to itself, doubling them; the faces of the
-				// item passed in are not added.
-				this[index].QQFaceCollection.AddRange(this[index].QQFaceCollection);
+				// The faces of the item passed in go into the group already held.
+				this[index].QQFaceCollection.AddRange(item.QQFaceCollection);
 				return index;
 			}
 			else
