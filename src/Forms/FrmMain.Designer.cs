@@ -286,7 +286,6 @@ namespace Solnetro.Forms
             this.tabctrlQQFace.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabctrlQQFace.Location = new System.Drawing.Point(0, 25);
             this.tabctrlQQFace.Name = "tabctrlQQFace";
-            this.tabctrlQQFace.SelectedIndex = 0;
             this.tabctrlQQFace.Size = new System.Drawing.Size(584, 315);
             this.tabctrlQQFace.TabIndex = 1;
             this.tabctrlQQFace.SelectedIndexChanged += new System.EventHandler(this.tabctrlQQFace_SelectedIndexChanged);
