@@ -591,6 +591,10 @@ namespace Solnetro.Forms
                 {
                     this.lvQQFace.Items.Remove(item);
                 }
+                if (this.Onwer != null)
+                {
+                    this.Onwer.UpdateTabctrlQQFace();
+                }
 
             }
         }
