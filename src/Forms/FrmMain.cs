@@ -29,6 +29,8 @@ namespace Solnetro.Forms
         {
             QQFaceTabPage selected = this.CurrentPage;
             QQFaceGroupCollection groups = this._qqFaceFile.GroupCollection;
+            // 焦点先移到选项卡控件：Mono 移除持有焦点的页时，会读取已失效的选中索引。
+            this.tabctrlQQFace.Focus();
 
             for (int i = this.tabctrlQQFace.TabPages.Count - 1; i >= 0; i--)
             {
@@ -50,6 +52,8 @@ namespace Solnetro.Forms
                     page.QQFaceFile = this._qqFaceFile;
                     page.QQFaceGroupAdded += this.frm_QQFaceGroupAdded;
                     page.SelectedQQFaceChanged += this.tabPage_SelectedQQFaceChanged;
+                    // 先创建句柄，分组的后台线程才经 Invoke 在界面线程填充列表，不与下面的 UpdateList 同时填充。
+                    page.CreateControl();
                     this.tabctrlQQFace.TabPages.Insert(i, page);
                     page.QQFaceGroup = groups[i];
                 }
@@ -64,6 +68,11 @@ namespace Solnetro.Forms
             if (selected != null && this.tabctrlQQFace.TabPages.Contains(selected))
             {
                 this.tabctrlQQFace.SelectedTab = selected;
+            }
+            // Mono 移除、插入页后不更新页的显示；TabPage.Visible 在 Mono 中无效，故经 Control 设置。
+            foreach (Control page in this.tabctrlQQFace.TabPages)
+            {
+                page.Visible = page == this.tabctrlQQFace.SelectedTab;
             }
             this.UpdateStatus();
         }

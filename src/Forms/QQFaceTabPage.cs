@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Solnetro.IO.QQ;
 using System.IO;
+using System.Linq;
 using System.Threading;
 
 namespace Solnetro.Forms
@@ -607,10 +608,10 @@ namespace Solnetro.Forms
             {
 
 
-                // The model moves first, then the rows swap their faces with the next row, so each
-                // row keeps its position and the selection moves along with the face.
+                // The model moves first, then the rows swap their faces with the next row, last row
+                // first, so each row keeps its position and the selection moves along with the face.
                 this.QQFaceFile.MoveFaceBack(this.SelectedQQFaces);
-                foreach (ListViewItem item in this.lvQQFace.SelectedItems)
+                foreach (ListViewItem item in this.lvQQFace.SelectedItems.Cast<ListViewItem>().Reverse())
                 {
                     QQFaceListViewItem face = item as QQFaceListViewItem;
                     // Reads the row after this one before the null check on face, so a

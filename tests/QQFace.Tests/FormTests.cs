@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Solnetro.Forms;
 using Solnetro.IO.QQ;
@@ -35,6 +37,24 @@ namespace Solnetro.Tests
             return Tabs(frm).TabPages.Cast<TabPage>().Select(page => page.Text).ToArray();
         }
 
+        /// <summary>
+        /// Removes the selected group as the group menu does, after a click on its page.
+        /// </summary>
+        private static void RemoveSelectedGroup(FrmMain frm, QQFaceFile file)
+        {
+            QQFaceTabPage page = (QQFaceTabPage)Tabs(frm).SelectedTab;
+            page.Focus();
+            file.RemoveGroup(page.QQFaceGroup);
+            frm.UpdateTabctrlQQFace();
+            Application.DoEvents();
+        }
+
+        private static void AssertShown(FrmMain frm, string tabText)
+        {
+            Assert.Equal(tabText, Tabs(frm).SelectedTab.Text);
+            Assert.Equal(new[] { tabText }, Tabs(frm).TabPages.Cast<TabPage>().Where(page => page.Visible).Select(page => page.Text));
+        }
+
         [Fact]
         public void TabsFollowTheGroupsAsTheyAreAddedMovedAndRemoved()
         {
@@ -49,14 +69,20 @@ namespace Solnetro.Tests
                 Assert.Equal("c", Tabs(frm).SelectedTab.Text);
                 Assert.False(MenuItem(frm, "menuGroupMoveBack").Enabled);
 
+                // A click on the last tab gives its page the focus.
+                ((QQFaceTabPage)Tabs(frm).SelectedTab).Focus();
                 Click(frm, "menuGroupMoveForward");
                 Assert.Equal(new[] { "a", "c", "b" }, TabTexts(frm));
-                Assert.Equal("c", Tabs(frm).SelectedTab.Text);
+                AssertShown(frm, "c");
 
-                QQFaceTabPage page = (QQFaceTabPage)Tabs(frm).SelectedTab;
-                page.QQFaceFile.RemoveGroup(page.QQFaceFile.GroupCollection["a"]);
-                frm.UpdateTabctrlQQFace();
-                Assert.Equal(new[] { "c", "b" }, TabTexts(frm));
+                QQFaceFile file = ((QQFaceTabPage)Tabs(frm).SelectedTab).QQFaceFile;
+                RemoveSelectedGroup(frm, file);
+                Assert.Equal(new[] { "a", "b" }, TabTexts(frm));
+                AssertShown(frm, "b");
+
+                RemoveSelectedGroup(frm, file);
+                Assert.Equal(new[] { "a" }, TabTexts(frm));
+                AssertShown(frm, "a");
                 frm.Close();
             }
         }
@@ -85,6 +111,60 @@ namespace Solnetro.Tests
                 Assert.Empty(file.GroupCollection["b"].QQFaceCollection);
                 Assert.Equal(2, file.GroupCollection["a"].QQFaceCount);
                 Assert.Equal(2, ((QQFaceTabPage)Tabs(frm).TabPages[0]).DisplayedQQFaceCount);
+                frm.Close();
+            }
+        }
+
+        [Fact]
+        public void NeighbouringFacesMoveBackTogetherOnThePageAndInTheFile()
+        {
+            using (FrmMain frm = new FrmMain())
+            {
+                frm.Show();
+                frm.AddGroup("cats");
+                QQFaceTabPage page = (QQFaceTabPage)Tabs(frm).SelectedTab;
+                page.QQFaceFile.AddImage(TestImages.Create("cat", "kit", "blue", "mag"), page.QQFaceGroup);
+                frm.UpdateTabctrlQQFace();
+                Application.DoEvents();
+                ListView list = (ListView)page.Controls["lvQQFace"];
+                list.Items[0].Selected = true;
+                list.Items[1].Selected = true;
+
+                Click(frm, "menuFaceMoveBack");
+
+                string[] shown = list.Items.Cast<QQFaceListViewItem>().Select(item => item.QQFace.Name).ToArray();
+                Assert.Equal(new[] { "blue", "cat", "kit", "mag" }, shown);
+                Assert.Equal(shown, page.QQFaceGroup.QQFaceCollection.Select(face => face.Name));
+                Assert.Equal(new[] { "cat", "kit" }, page.SelectedQQFaces.Select(face => face.Name));
+                frm.Close();
+            }
+        }
+
+        [Fact]
+        public void EachPageListsTheFacesOfAnOpenedPackageOnce()
+        {
+            QQFaceFile saved = new QQFaceFile();
+            saved.AddImage(TestImages.Create("x", "y"), new QQFaceGroup("b"));
+            saved.AddImage(TestImages.Create("z"), new QQFaceGroup("c"));
+            string package = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".eip");
+            saved.Compress(package);
+
+            using (FrmMain frm = new FrmMain())
+            {
+                frm.Show();
+                frm.AddGroup("a");
+                QQFaceFile file = ((QQFaceTabPage)Tabs(frm).SelectedTab).QQFaceFile;
+                // What 文件 › 打开 does once the package is chosen.
+                Assert.True(file.Decompress(package));
+                frm.UpdateTabctrlQQFace();
+                Thread.Sleep(200);
+                Application.DoEvents();
+
+                Assert.Equal(new[] { "a", "b", "c" }, TabTexts(frm));
+                foreach (QQFaceTabPage page in Tabs(frm).TabPages)
+                {
+                    Assert.Equal(page.QQFaceGroup.QQFaceCount, page.DisplayedQQFaceCount);
+                }
                 frm.Close();
             }
         }

@@ -109,6 +109,24 @@ namespace Solnetro.Tests
         }
 
         [Fact]
+        public void SavingOrExportingChosenFacesLeavesThemInTheirGroup()
+        {
+            QQFaceFile file = new QQFaceFile();
+            QQFaceGroup group = AddFaces(file, "g1", "a", "b", "c");
+            QQFaceGroup second = AddFaces(file, "g2", "d");
+            QQFace[] chosen = { group.QQFaceCollection[1], group.QQFaceCollection[2] };
+            string output = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+            file.Compress(Path.Combine(output, "chosen.eip"), chosen, group);
+            file.OutputImage(output, chosen, group);
+            file.MoveFaceToGroup(chosen[0], second);
+
+            Assert.Equal(new[] { "a", "c" }, Names(group));
+            Assert.Equal(new[] { "d", "b" }, Names(second));
+            file.ClearTemp();
+        }
+
+        [Fact]
         public void OutputImageCopiesTheOriginalsIntoAFolderPerGroup()
         {
             QQFaceFile file = new QQFaceFile();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Solnetro.IO.CompoundFile;
 
@@ -352,7 +353,9 @@ namespace Solnetro.IO.QQ
 				throw new ArgumentNullException("group", "不能为空值。");
 
 			QQFaceGroup newGroup = new QQFaceGroup(group.Name);
-			newGroup.QQFaceCollection.AddRange(faces);
+			// List<QQFace>.AddRange keeps each face's Group; QQFaceCollection.AddRange would move
+			// the faces into this detached group.
+			((List<QQFace>)newGroup.QQFaceCollection).AddRange(faces);
 			List<QQFaceGroup> groupCollection = new List<QQFaceGroup>();
 			groupCollection.Add(newGroup);
 			Compress(filePath, groupCollection);
@@ -478,7 +481,9 @@ namespace Solnetro.IO.QQ
 				throw new ArgumentNullException("group", "不能为空值。");
 
 			QQFaceGroup newGroup = new QQFaceGroup(group.Name);
-			newGroup.QQFaceCollection.AddRange(faces);
+			// List<QQFace>.AddRange keeps each face's Group; QQFaceCollection.AddRange would move
+			// the faces into this detached group.
+			((List<QQFace>)newGroup.QQFaceCollection).AddRange(faces);
 			List<QQFaceGroup> groupCollection = new List<QQFaceGroup>();
 			groupCollection.Add(newGroup);
 			OutputImage(folderPath, groupCollection);
@@ -684,9 +689,8 @@ namespace Solnetro.IO.QQ
             if (faces == null)
                 return;
 
-			// Faces are moved one at a time in order, so two neighbouring faces both moved back
-			// swap with each other instead of moving as a block.
-			foreach (QQFace qqFace in faces)
+			// Faces are moved last to first, so neighbouring faces move back as a block.
+			foreach (QQFace qqFace in faces.Reverse())
 			{
 				MoveFaceBack(qqFace);
 			}
