@@ -97,8 +97,8 @@ namespace Solnetro.Forms
                     this.QQFace.Group = (QQFaceGroup)this.cboxGroup.SelectedItem;
                 }
                 this.QQFace.Name = this.tboxFaceName.Text;
-                // The hint text is never saved as a shortcut.
-                if ((bool)this.tboxShortCutKey.Tag) { this.QQFace.ShortCutKey = this.tboxShortCutKey.Text; }
+                // The hint text is never saved as a shortcut; an emptied box clears it.
+                this.QQFace.ShortCutKey = (bool)this.tboxShortCutKey.Tag ? this.tboxShortCutKey.Text : String.Empty;
                 // Guards against adding the face to its group a second time.
                 if (this.QQFace.Group.QQFaceCollection.Contains(QQFace) == false)
                 {
@@ -140,6 +140,8 @@ namespace Solnetro.Forms
                 // name "smile_big" and the shortcut "smile_".
                 if (this.tboxFaceName.Text.Length > 6) { this.tboxShortCutKey.Text = this.tboxFaceName.Text.Substring(0, 6); }
                 else { this.tboxShortCutKey.Text = this.tboxFaceName.Text; }
+                this.tboxShortCutKey.ForeColor = System.Drawing.SystemColors.ControlText;
+                this.tboxShortCutKey.Tag = (this.tboxShortCutKey.Text.Length > 0);
             }
         }
 

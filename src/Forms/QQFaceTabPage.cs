@@ -395,7 +395,6 @@ namespace Solnetro.Forms
         {
             // The whole list is redrawn per item; hiding the preview here means any scroll or
             // repaint clears a stale hover preview.
-            this.Focus();
             int overflow = 1;
 
             this.pbQQFacePreview.Visible = false;

@@ -35,6 +35,11 @@ typedef void (*Fn) (void);
 #define STGM_WRITE		0x1
 #define STGM_READWRITE		0x2
 #define STGM_CREATE		0x1000
+#define STGM_SHARE_EXCLUSIVE	0x10
+#define STGM_SHARE_MASK		0x70
+#define STGM_DIRECT_SWMR	0x400000
+/* Direct single-writer, multi-reader mode shares the file, so it can't be had exclusively. */
+#define INVALID_MODE(m)		(((m) & STGM_DIRECT_SWMR) && ((m) & STGM_SHARE_MASK) == STGM_SHARE_EXCLUSIVE)
 #define STATFLAG_NONAME		1
 #define STGTY_STORAGE		1
 #define STGTY_STREAM		2
@@ -417,7 +422,7 @@ StgOpenStorage (const gunichar2 *wpath, void *priority, uint32_t mode, void *exc
 	char *path;
 	GsfInfile *ole;
 
-	if (mode & (STGM_WRITE | STGM_READWRITE))
+	if ((mode & (STGM_WRITE | STGM_READWRITE)) || INVALID_MODE (mode))
 		return NULL;
 	path = utf8 (wpath);
 	ole = open_msole (path);
@@ -436,7 +441,7 @@ StgCreateDocfile (const gunichar2 *wpath, uint32_t mode, uint32_t reserved)
 	GsfOutput *sink = NULL;
 	GsfOutfile *ole;
 
-	if (path && ((mode & STGM_CREATE) || !g_file_test (path, G_FILE_TEST_EXISTS)))
+	if (path && !INVALID_MODE (mode) && ((mode & STGM_CREATE) || !g_file_test (path, G_FILE_TEST_EXISTS)))
 		sink = gsf_output_stdio_new (path, NULL);
 	if (!sink) {
 		g_free (path);

@@ -1,5 +1,7 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Solnetro.Forms;
@@ -167,6 +169,61 @@ namespace Solnetro.Tests
                 }
                 frm.Close();
             }
+        }
+
+        [Fact]
+        public void RepaintingAPageLeavesTheFocusWhereItIs()
+        {
+            using (FrmMain frm = new FrmMain())
+            {
+                frm.Show();
+                frm.AddGroup("cats");
+                QQFaceTabPage page = (QQFaceTabPage)Tabs(frm).SelectedTab;
+                page.QQFaceFile.AddImage(TestImages.Create("cat"), page.QQFaceGroup);
+                frm.UpdateTabctrlQQFace();
+                Application.DoEvents();
+
+                Tabs(frm).Focus();
+                page.Controls["lvQQFace"].Refresh();
+                Application.DoEvents();
+
+                Assert.True(Tabs(frm).Focused);
+                frm.Close();
+            }
+        }
+
+        [Fact]
+        public void ABrowsedImageIsAddedWithTheShortcutFilledInFromItsName()
+        {
+            QQFaceFile file = new QQFaceFile();
+            QQFaceGroup group = file.GroupCollection.Add("funny");
+            using (FrmFace frm = new FrmFace(group, file))
+            {
+                frm.Show();
+                OpenFileDialog dialog = (OpenFileDialog)typeof(FrmFace).GetField("ofdlgQQFaceImage", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
+                dialog.FileName = TestImages.Create("laughing")[0];
+                // Chooses the image in the file dialog that 浏览 opens.
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(form => !(form is FrmFace));
+                    if (shown != null)
+                    {
+                        timer.Stop();
+                        shown.Controls.OfType<Button>().First(button => button.Text == "Open").PerformClick();
+                    }
+                };
+                timer.Start();
+                Control shortcut = frm.Controls["tboxShortCutKey"];
+                ((Button)frm.Controls["btnBrowse"]).PerformClick();
+                ((Button)frm.Controls["btnOK"]).PerformClick();
+
+                QQFace face = Assert.Single(group.QQFaceCollection);
+                Assert.Equal("laughing", face.Name);
+                Assert.Equal("laughi", face.ShortCutKey);
+                Assert.Equal(SystemColors.ControlText, shortcut.ForeColor);
+            }
+            file.ClearTemp();
         }
 
         [Fact]

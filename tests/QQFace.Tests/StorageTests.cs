@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Text;
 using Solnetro.IO.CompoundFile;
 using Solnetro.IO.QQ;
 using Xunit;
@@ -20,7 +21,7 @@ namespace Solnetro.Tests
         {
             QQFaceFile file = new QQFaceFile();
             file.AddImage(TestImages.Create("one", "two"), new QQFaceGroup("a"));
-            file.AddImage(TestImages.Create("three"), new QQFaceGroup("b"));
+            file.AddImage(TestImages.Create("three"), new QQFaceGroup("搞笑"));
             file.GroupCollection["a"].QQFaceCollection[1].ShortCutKey = "duo";
             // "Config" in the package's name must not change where its images are unpacked.
             string package = Path.Combine(NewFolder(), "MyConfig.eip");
@@ -29,7 +30,7 @@ namespace Solnetro.Tests
             QQFaceFile loaded = new QQFaceFile();
             Assert.True(loaded.Decompress(package));
 
-            Assert.Equal(new[] { "a", "b" }, loaded.GroupCollection.Select(g => g.Name));
+            Assert.Equal(new[] { "a", "搞笑" }, loaded.GroupCollection.Select(g => g.Name));
             for (int i = 0; i < file.GroupCollection.Count; i++)
             {
                 QQFaceCollection faces = file.GroupCollection[i].QQFaceCollection;
@@ -46,6 +47,42 @@ namespace Solnetro.Tests
             loaded.ClearTemp();
         }
 
+        private static void WriteStream(Storage storage, string name, byte[] bytes)
+        {
+            using (StorageStream stm = storage.CreateStream(name))
+            {
+                stm.Write(bytes, 0, bytes.Length);
+            }
+        }
+
+        [Fact]
+        public void AGroupListedWithoutItsStorageLeavesTheOtherGroupsToLoad()
+        {
+            string package = Path.Combine(NewFolder(), "pack.eip");
+            byte[] image = File.ReadAllBytes(TestImages.Create("x")[0]);
+            string face = "<FACE id=\"id1\" shortcut=\"s\" tip=\"x\" multiframe=\"1\" FileIndex=\"0\"><FILE ORG>id1.png</FILE ORG><FILE FIXED>id1fixed.png</FILE FIXED></FACE>";
+            using (Storage stg = StorageFile.CreateStorageFile(package))
+            {
+                using (Storage config = stg.CreateStorage("Config"))
+                {
+                    WriteStream(config, "Face.Xml", Encoding.UTF8.GetBytes("<FACESETTING><CUSTOMFACEGROUP name=\"gone\">" + face + "</CUSTOMFACEGROUP><CUSTOMFACEGROUP name=\"b\">" + face + "</CUSTOMFACEGROUP></FACESETTING>"));
+                }
+                using (Storage files = stg.CreateStorage("Files"))
+                using (Storage group = files.CreateStorage("b"))
+                {
+                    WriteStream(group, "0", image);
+                    WriteStream(group, "0fixed", image);
+                }
+            }
+
+            QQFaceFile file = new QQFaceFile();
+            Assert.True(file.Decompress(package));
+
+            Assert.Equal(new[] { "gone", "b" }, file.GroupCollection.Select(g => g.Name));
+            Assert.Equal(image, File.ReadAllBytes(file.GroupCollection["b"].QQFaceCollection[0].OrgFile));
+            file.ClearTemp();
+        }
+
         [Fact]
         public void EifPackageGivesAGroupPerChildWithFixImagesPaired()
         {
@@ -59,11 +96,7 @@ namespace Solnetro.Tests
                 {
                     for (int i = 0; i < names.Length; i++)
                     {
-                        byte[] bytes = File.ReadAllBytes(images[i]);
-                        using (StorageStream stm = sub.CreateStream(names[i]))
-                        {
-                            stm.Write(bytes, 0, bytes.Length);
-                        }
+                        WriteStream(sub, names[i], File.ReadAllBytes(images[i]));
                     }
                 }
                 stg.CreateStorage("y").Dispose();

@@ -1,11 +1,11 @@
 namespace Solnetro.IO.CompoundFile
 {
     /// <summary>
-    /// Both values are nonzero bits, so Direct must be set explicitly.
+    /// Direct is zero, so it applies when Transacted is absent.
     /// </summary>
     public enum StorageTransactedMode : uint
     {
-        Direct = 0x00400000,
+        Direct = 0x00000000,
         Transacted = 0x00010000,
     }
 }

@@ -335,8 +335,8 @@ namespace Solnetro.IO.QQ
 
             try
             {
-                // Nothing happens if the directory already exists.
-                Directory.CreateDirectory(
+                // Nothing happens if the directory already exists, or for a bare file name.
+                IOUtils.CreateFolder(
                 Path.GetDirectoryName(newFilePath));//创建相对路径的目录
 
                 Image.GetThumbnailImageAbort thumbnailCallback

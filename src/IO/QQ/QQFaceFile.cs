@@ -154,6 +154,11 @@ namespace Solnetro.IO.QQ
 					{
 						using (Storage stgGroup = stgFiles.OpenStorage(group.Name))
 						{
+							// A group with no storage under Files keeps paths whose images were
+							// never written, like a package with no Files storage.
+							if (stgGroup == null)
+								continue;
+
 							string tempGroupPath = fileBasePath + group.Name + Path.DirectorySeparatorChar;
 							if (!IsInFolder(tempGroupPath, FILEPATH_BASE))
 								return false;
@@ -205,16 +210,15 @@ namespace Solnetro.IO.QQ
 				List<StgElementInfo> subStgList = stg.GetChildElementsInfo();
 				foreach (StgElementInfo stgElementInfo in subStgList)
 				{
-					// Stops at the first child that is not a storage, so later storages are never
-					// read.
+					// Children that are not storages are skipped.
 					if (stgElementInfo.StgType != StgElementType.Storage)
-						break;
+						continue;
 
 					using(Storage subStg = stg.OpenStorage(stgElementInfo.Name))
 					{
 						List<StgElementInfo> stmInfoList = subStg.GetChildElementsInfo();
 						if (stmInfoList.Count == 0)
-							break;
+							continue;
 
 						// The group name is the root storage name followed by the child name, so
 						// it is unique per package.
@@ -295,10 +299,9 @@ namespace Solnetro.IO.QQ
 				foreach (Match subMatch in subMc)
 				{
 					MatchCollection propMc = reProperty.Matches(subMatch.Value);
-					// A face with any other attribute count ends the whole group, not only that
-					// face.
+					// A face with any other attribute count is skipped.
 					if (propMc.Count != 5)
-						break;
+						continue;
 
 					QQFace qqFace = new QQFace(qqFaceGroup);
 					qqFace.ID = propMc[0].Groups[1].Value;
@@ -309,7 +312,7 @@ namespace Solnetro.IO.QQ
 
 					MatchCollection fileMc = reFile.Matches(subMatch.Value);
 					if (fileMc.Count != 2)
-						break;
+						continue;
 
 					// The stored file name starts with the face ID; removing it leaves the suffix,
 					// for example ID "abc" and "abc.gif" give "<group>\\3.gif" for FileIndex 3.
@@ -362,15 +365,14 @@ namespace Solnetro.IO.QQ
         }
 
 		/// <summary>
-		/// Writes the given groups as an EIP package. The empty check is on GroupCollection, not on
-		/// groups, so an empty loaded set writes nothing even for a group passed in.
+		/// Writes the given groups as an EIP package; no groups write nothing.
 		/// </summary>
 		private void Compress(string filePath, IEnumerable<QQFaceGroup> groups)
 		{
 			if (string.IsNullOrEmpty(filePath))
 				throw new ArgumentNullException("filePath", "文件路径不能为空。");
 
-			if (GroupCollection.Count == 0)
+			if (!groups.Any())
 				return;
 
 			IOUtils.CreateFolder(Path.GetDirectoryName(filePath));
@@ -444,9 +446,8 @@ namespace Solnetro.IO.QQ
 				{
 					using (StorageStream stmContent = subStg.CreateStream(EIP_CONFIG_FACE))
 					{
-						// Uses the system ANSI code page, so reading the package back on a machine
-						// with another code page can garble non-ASCII names.
-						byte[] byteContent = Encoding.Default.GetBytes(strEipBuilder.ToString());
+						// UTF-8, which ReadEipConfigXml reads back, whatever the system code page.
+						byte[] byteContent = Encoding.UTF8.GetBytes(strEipBuilder.ToString());
 						stmContent.Write(byteContent, 0, byteContent.Length);
 					}
 				}
@@ -649,8 +650,8 @@ namespace Solnetro.IO.QQ
 			if (index < 0 || destIndex < 0)
 				return;
 
-			// Moves all faces into destGroup before dropping the group; the faces keep their old
-			// Group reference.
+			// Moves all faces into destGroup before dropping the group; AddRange sets each face's
+			// Group to destGroup.
 			GroupCollection[destIndex].QQFaceCollection.AddRange(group.QQFaceCollection);
             GroupCollection.RemoveAt(index);
 		}

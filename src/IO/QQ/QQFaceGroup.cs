@@ -102,7 +102,7 @@ namespace Solnetro.IO.QQ
         /// </summary>
         public override int GetHashCode()
         {
-            return Name.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name);
         }
 
         /// <summary>
@@ -122,9 +122,9 @@ namespace Solnetro.IO.QQ
                 return false;
             }
 
-            // Groups are equal by name alone, which matches GetHashCode. The comparison is ordinal
-            // and case-sensitive, so "Funny" and "funny" are different groups.
-            if (!Name.Equals(group.Name ))
+            // Groups are equal by name alone, which matches GetHashCode. The comparison ignores
+            // case, as the collection's name lookup and the package's storage names do.
+            if (!Name.Equals(group.Name, StringComparison.OrdinalIgnoreCase))
             {
                 return false;
             }

@@ -49,15 +49,16 @@ namespace Solnetro.IO.QQ
             foreach (QQFaceGroup group in collection)
             {
 				int index = IndexOf(group);
-				if (index < 0)
+				int tempIndex = tempCollection.IndexOf(group);
+				if (index < 0 && tempIndex < 0)
 				{
 					tempCollection.Add(group);
 				}
 				else
 				{
-					// The faces of a repeat group go into the group already held, and the repeat
-					// itself is not added.
-					this[index].QQFaceCollection.AddRange(group.QQFaceCollection);
+					// The faces of a repeat group go into the group already held or already taken
+					// from this input, and the repeat itself is not added.
+					(index < 0 ? tempCollection[tempIndex] : this[index]).QQFaceCollection.AddRange(group.QQFaceCollection);
 				}
             }
 
