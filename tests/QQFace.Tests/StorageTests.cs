@@ -79,6 +79,7 @@ namespace Solnetro.Tests
             Assert.True(file.Decompress(package));
 
             Assert.Equal(new[] { "gone", "b" }, file.GroupCollection.Select(g => g.Name));
+            Assert.Empty(file.GroupCollection["gone"].QQFaceCollection);
             Assert.Equal(image, File.ReadAllBytes(file.GroupCollection["b"].QQFaceCollection[0].OrgFile));
             file.ClearTemp();
         }

@@ -154,10 +154,13 @@ namespace Solnetro.IO.QQ
 					{
 						using (Storage stgGroup = stgFiles.OpenStorage(group.Name))
 						{
-							// A group with no storage under Files keeps paths whose images were
-							// never written, like a package with no Files storage.
+							// A group with no storage under Files has no images, so its faces are
+							// dropped and the group is kept empty.
 							if (stgGroup == null)
+							{
+								RemoveFace(GroupCollection[GroupCollection.IndexOf(group)], group.QQFaceCollection.ToList());
 								continue;
+							}
 
 							string tempGroupPath = fileBasePath + group.Name + Path.DirectorySeparatorChar;
 							if (!IsInFolder(tempGroupPath, FILEPATH_BASE))
