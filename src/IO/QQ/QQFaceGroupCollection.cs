@@ -44,25 +44,12 @@ namespace Solnetro.IO.QQ
             if (collection == null)
                 return;
 
-            List<QQFaceGroup> tempCollection = new List<QQFaceGroup>();
-
             foreach (QQFaceGroup group in collection)
             {
-				int index = IndexOf(group);
-				int tempIndex = tempCollection.IndexOf(group);
-				if (index < 0 && tempIndex < 0)
-				{
-					tempCollection.Add(group);
-				}
-				else
-				{
-					// The faces of a repeat group go into the group already held or already taken
-					// from this input, and the repeat itself is not added.
-					(index < 0 ? tempCollection[tempIndex] : this[index]).QQFaceCollection.AddRange(group.QQFaceCollection);
-				}
+				// Add merges a repeat group, whether held before or taken earlier from this input,
+				// into the group already listed.
+				Add(group);
             }
-
-            base.AddRange(tempCollection);
         }
 
 		public QQFaceGroup Add(string key)
