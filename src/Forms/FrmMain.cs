@@ -48,7 +48,7 @@ namespace Solnetro.Forms
                 if (page == null)
                 {
                     page = new QQFaceTabPage(groups[i].Name);
-                    page.Onwer = this;
+                    page.Owner = this;
                     page.QQFaceFile = this._qqFaceFile;
                     page.QQFaceGroupAdded += this.frm_QQFaceGroupAdded;
                     page.SelectedQQFaceChanged += this.tabPage_SelectedQQFaceChanged;

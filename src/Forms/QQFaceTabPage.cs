@@ -66,7 +66,7 @@ namespace Solnetro.Forms
 
         public event EventHandler<QQFaceGroupAddedEventArgs> QQFaceGroupAdded;
 
-        public FrmMain Onwer { get; set; }
+        public FrmMain Owner { get; set; }
 
         public QQFaceGroup QQFaceGroup
         {
@@ -563,9 +563,9 @@ namespace Solnetro.Forms
                         }
                     }
                     // The owner refreshes its tabs whether the dialog was accepted or cancelled.
-                    if (this.Onwer != null)
+                    if (this.Owner != null)
                     {
-                        this.Onwer.UpdateTabctrlQQFace();
+                        this.Owner.UpdateTabctrlQQFace();
                     }
                 }
             }
@@ -591,9 +591,9 @@ namespace Solnetro.Forms
                 {
                     this.lvQQFace.Items.Remove(item);
                 }
-                if (this.Onwer != null)
+                if (this.Owner != null)
                 {
-                    this.Onwer.UpdateTabctrlQQFace();
+                    this.Owner.UpdateTabctrlQQFace();
                 }
 
             }
