@@ -58,7 +58,7 @@ namespace Solnetro.Tests
             file.MoveFaceBack(a);
             file.MoveFaceForward(b);
             Assert.Equal(new[] { "b", "c", "a" }, Names(group));
-            file.SwapFacePotion(b, a);
+            file.SwapFacePosition(b, a);
             Assert.Equal(new[] { "a", "c", "b" }, Names(group));
 
             file.MoveGroupBack(group);

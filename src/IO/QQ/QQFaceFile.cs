@@ -728,7 +728,7 @@ namespace Solnetro.IO.QQ
             }
         }
 
-		public void SwapFacePotion(QQFace face1, QQFace face2)
+		public void SwapFacePosition(QQFace face1, QQFace face2)
 		{
             if (face1 == null || face2 == null)
                 return;
