@@ -32,7 +32,7 @@ namespace Solnetro.IO.QQ
         /// <summary>
         /// 标识表情的固定大小
         /// </summary>
-        public static int FIXED_IAMGE_FILE_WIDTH = 20;
+        public static int FIXED_IMAGE_FILE_WIDTH = 20;
 
         /// <summary>
         /// 标识表情的固定大小
@@ -347,7 +347,7 @@ namespace Solnetro.IO.QQ
                 // The thumbnail is always 20×20 whatever the source size, so sources that are not
                 // square get stretched.
                 orgTI = orgImage.GetThumbnailImage(
-                    FIXED_IAMGE_FILE_WIDTH,
+                    FIXED_IMAGE_FILE_WIDTH,
                     FIXED_IMAGE_FILE_HEIGHT,
                     thumbnailCallback,
                     IntPtr.Zero);
