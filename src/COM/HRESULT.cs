@@ -11,8 +11,8 @@ namespace Solnetro.COM
         public const int S_OK = 0;
 
         /// <summary>
-        /// Failed
+        /// Successful, with a false or incomplete result
         /// </summary>
-        public const int S_FAIL = 1;
+        public const int S_FALSE = 1;
     }
 }
