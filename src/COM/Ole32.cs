@@ -38,7 +38,7 @@ namespace Solnetro.COM
 				throw new ArgumentException("File can not be found.", "fileName");
 
 			int result = StgIsStorageFile(fileName);
-			if (result == 0)
+			if (result == HRESULT.S_OK)
 				return true;
 			else
 				return false;
