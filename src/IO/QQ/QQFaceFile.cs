@@ -34,7 +34,7 @@ namespace Solnetro.IO.QQ
         /// Strips line breaks so the non-greedy patterns below can match across what were separate
         /// lines of Face.Xml.
         /// </summary>
-        private Regex reReplaceDummy = new Regex(@"\r|\n|\r", RegexOptions.Compiled);
+        private Regex reLineBreak = new Regex(@"\r|\n", RegexOptions.Compiled);
         private Regex reGroup = new Regex("<CUSTOMFACEGROUP name=\"(.*?)\".*?</CUSTOMFACEGROUP>", RegexOptions.Compiled);
         private Regex reFace = new Regex("<FACE .*?</FACE>", RegexOptions.Compiled);
         /// <summary>
@@ -290,7 +290,7 @@ namespace Solnetro.IO.QQ
 
 			List<QQFaceGroup> groupCollection = new List<QQFaceGroup>();
 
-			string xmlCode = reReplaceDummy.Replace(File.ReadAllText(xmlFilePath), "");
+			string xmlCode = reLineBreak.Replace(File.ReadAllText(xmlFilePath), "");
 
 			MatchCollection mc = reGroup.Matches(xmlCode);
 
