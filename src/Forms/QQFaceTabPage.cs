@@ -615,14 +615,14 @@ namespace Solnetro.Forms
                     QQFaceListViewItem face = item as QQFaceListViewItem;
                     // Reads the row after this one before the null check on face, so a
                     // non-QQFaceListViewItem row would throw here.
-                    QQFaceListViewItem formerFace = this.lvQQFace.Items[face.Index + 1] as QQFaceListViewItem;
-                    if (face != null && formerFace != null)
+                    QQFaceListViewItem nextFace = this.lvQQFace.Items[face.Index + 1] as QQFaceListViewItem;
+                    if (face != null && nextFace != null)
                     {
                         QQFace tmpFace = face.QQFace;
-                        face.QQFace = formerFace.QQFace;
+                        face.QQFace = nextFace.QQFace;
                         face.Selected = false;
-                        formerFace.QQFace = tmpFace;
-                        formerFace.Selected = true;
+                        nextFace.QQFace = tmpFace;
+                        nextFace.Selected = true;
                     }
                 }
 
@@ -641,14 +641,14 @@ namespace Solnetro.Forms
                 foreach (ListViewItem item in this.lvQQFace.SelectedItems)
                 {
                     QQFaceListViewItem face = item as QQFaceListViewItem;
-                    QQFaceListViewItem latterFace = this.lvQQFace.Items[face.Index - 1] as QQFaceListViewItem;
-                    if (face != null && latterFace != null)
+                    QQFaceListViewItem previousFace = this.lvQQFace.Items[face.Index - 1] as QQFaceListViewItem;
+                    if (face != null && previousFace != null)
                     {
                         QQFace tmpFace = face.QQFace;
-                        face.QQFace = latterFace.QQFace;
+                        face.QQFace = previousFace.QQFace;
                         face.Selected = false;
-                        latterFace.QQFace = tmpFace;
-                        latterFace.Selected = true;
+                        previousFace.QQFace = tmpFace;
+                        previousFace.Selected = true;
                     }
                 }
             }
