@@ -33,8 +33,7 @@ namespace Solnetro.Util
             // Masking the low half undoes sign extension. Without it, -2147483648 would subtract
             // 2^32 from the high part instead of adding 0x80000000.
             long accurateValue = (((long)ft.dwHighDateTime) << 32) + (ft.dwLowDateTime & 0xFFFFFFFFL);
-            DateTime dt = DateTime.FromFileTimeUtc(accurateValue);
-            return dt;
+            return DateTime.FromFileTimeUtc(accurateValue);
         }
 
         /// <summary>

@@ -134,7 +134,6 @@ namespace Solnetro.IO.QQ
                     // file is not held open.
                     _multiFrame = tmp_bmp.GetFrameCount(new FrameDimension(tmp_bmp.FrameDimensionsList[0]));
                     tmp_bmp.Dispose();
-                    tmp_bmp = null;
                 }
             }
         }
